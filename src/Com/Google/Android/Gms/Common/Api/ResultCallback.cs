@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// Callback for one result, where R must implement Result.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R arg_Result_1);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DestroyBox : MonoBehaviour
+{
+    public float health = 10f;
+    public GameObject Explosion;
+    public AudioSource explodeSounds;
+    public void Takedamage(float amount, GameObject theEnemy)
+    {
+        health -= amount;
+        if (health <= 0f)
+        {
+            GameObject clone = Instantiate(Explosion, transform.position, transform.rotation) as GameObject;
+            explodeSounds.Play();
+            // Destroys the parent, so this sits on a child; hits within the next 0.05 s spawn more
+            // explosions.
+            Destroy(transform.parent.gameObject, .05f);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ExampleWheelController : MonoBehaviour
+{
+    public float acceleration;
+    public Renderer motionVectorRenderer;
+
+    private Rigidbody m_Rigidbody;
+    private static class Uniforms { internal static readonly int _MotionAmount = Shader.PropertyToID("_MotionAmount"); }
+
+    void Start()
+    {
+        m_Rigidbody = GetComponent<Rigidbody>();
+        // Raises Unity's angular velocity cap so the wheel can spin fast enough to show motion.
+        m_Rigidbody.maxAngularVelocity = 100.0f;
+    }
+
+    void Update()
+    {
+        if (Input.GetKey(KeyCode.UpArrow))
+        {
+            m_Rigidbody.AddRelativeTorque(new Vector3(-1.0f * acceleration, 0.0f, 0.0f), ForceMode.Acceleration);
+        }
+        else if (Input.GetKey(KeyCode.DownArrow))
+        {
+            m_Rigidbody.AddRelativeTorque(new Vector3(1.0f * acceleration, 0.0f, 0.0f), ForceMode.Acceleration);
+        }
+
+        // Spin around x maps to the shader value: -25 rad/s gives 0.25, the clamp limit.
+        float velocity = -m_Rigidbody.angularVelocity.x / 100.0f;
+
+        if (motionVectorRenderer)
+            motionVectorRenderer.material.SetFloat(Uniforms._MotionAmount, Mathf.Clamp(velocity, -0.25f, 0.25f));
+    }
+}

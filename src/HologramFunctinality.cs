@@ -1,0 +1,36 @@
+using UnityEngine;
+public class HologramFunctinality : MonoBehaviour
+{
+    public Transform player;
+    public int distance=6;
+    public SkinnedMeshRenderer SMR;
+    public Animator anim;
+    public AudioSource sound;
+    private bool Playingsound;
+    private bool OnceActivation;
+	void Start ()
+    {
+        Playingsound = false;
+	}
+	
+	
+	void Update ()
+    {
+		
+        Vector3 Posotion = player.position - transform.position;
+
+        if (Vector3.Distance(player.position,transform.position)<distance && !OnceActivation)
+        {
+            Posotion.y = 0;
+            SMR.enabled = true;
+            if(!Playingsound)
+            {
+                sound.Play();
+                Playingsound = true;
+            }
+            anim.SetBool("Lerp", true);
+            OnceActivation = true;
+        }
+
+    }
+}

@@ -1,0 +1,77 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+using UnityEngine;
+
+public class Timer : MonoBehaviour
+{
+	public float TimeTocompleteMission = 60f;
+	public static Timer instance;
+	public bool CheckShootingAlly=false;
+	private float starttimme;
+	private bool Checktime;
+	public Text Timertxt;
+	public GameObject Missionfailed;
+
+    void Awake()
+
+	{
+
+		if (instance == null)
+
+		{
+
+			instance = this;
+
+		}
+
+	}
+
+	private void Start()
+    {
+		starttimme = Time.time;
+		StartCoroutine(MissionTimer());
+    }
+
+    private void Update()
+    {
+		// Re-enables player shooting every frame; Gunscript.instance must exist.
+		Gunscript.instance.playershoot = true;
+		if (Checktime == false)
+		{
+			float t = Time.time - starttimme;
+			string minutes = ((int)t / TimeTocompleteMission).ToString();
+			// Shows the seconds wrapped by the limit; for example, 12.345 s reads "12.35".
+			string seconds = (t % TimeTocompleteMission).ToString("f2");
+
+			Timertxt.text = seconds;
+
+
+
+		}
+		// Searches by tag every frame; once no enemies are left, the clock freezes.
+		GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
+		if (enemy.Length == 0)
+		{
+			Checktime = true;
+		}
+		if(CheckShootingAlly)  // if player accidentaly shoots ally 
+        {
+			Checktime = true;
+			Timertxt.text = "0.0";
+			Missionfailed.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// Always runs the full limit; clearing the enemies only stops the displayed clock.
+	/// </summary>
+	IEnumerator MissionTimer()
+    {
+		yield return new WaitForSeconds(TimeTocompleteMission);
+		Checktime = true;
+		Timertxt.text = "0.0";
+
+		Missionfailed.SetActive(true);
+	}
+}

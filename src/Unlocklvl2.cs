@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class Unlocklvl2 : MonoBehaviour
+{
+    int levelreached;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // This is read once. A missing key reads as 0.
+        levelreached = PlayerPrefs.GetInt("LevelReached");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Polled every frame. Once no Enemy-tagged object remains, LevelReached rises to 2 and a
+        // higher saved level is kept.
+        if (GameObject.FindGameObjectWithTag("Enemy") == null)
+        {
+            if (2 > levelreached)
+            {
+                PlayerPrefs.SetInt("LevelReached", 2);
+            }
+        }
+        else
+        {
+            GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+        }
+
+    }
+}

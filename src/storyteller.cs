@@ -1,0 +1,12 @@
+using UnityEngine;
+/// <summary>
+/// Holds no behaviour; Start is empty.
+/// </summary>
+public class storyteller : MonoBehaviour
+{
+	
+	void Start ()
+	{
+		
+	}
+}

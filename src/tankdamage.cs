@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class tankdamage : MonoBehaviour
+{
+    public float health = 100f;
+    public ParticleSystem tankblast;
+    public GameObject MuzzleFlash,Turretanim;
+    /// <summary>
+    /// At zero health or below, the blast plays, the turret animation stops, and the tank is
+    /// destroyed 6 s later.
+    /// </summary>
+    public void Takedamage(float amount, GameObject theEnemy)
+    {
+        health -= amount;
+        if (health <= 0f)
+        {
+            tankblast.Play();
+            Destroy(MuzzleFlash);
+            Turretanim.GetComponent<Animator>().enabled = false;
+            Destroy(this.gameObject,6f);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class unlocklvl10 : MonoBehaviour
+{
+
+    int levelreached;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // This is read once. A missing key reads as 0.
+        levelreached = PlayerPrefs.GetInt("LevelReached");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Polled every frame. Once no Enemy-tagged object remains, LevelReached rises to 10 and a
+        // higher saved level is kept.
+        if (GameObject.FindGameObjectWithTag("Enemy") == null)
+        {
+            if (10 > levelreached)
+            {
+                PlayerPrefs.SetInt("LevelReached", 10);
+            }
+        }
+        else
+        {
+            GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+        }
+
+    }
+}
