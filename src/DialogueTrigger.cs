@@ -12,7 +12,7 @@ public class DialogueTrigger : MonoBehaviour
     
     public Dialogue dialogue;
     public Animator Tutanim;
-    private bool tutcompleted;
+    public bool tutcompleted;
     public GameObject Tutgameobject;
     public GameObject UI;
 

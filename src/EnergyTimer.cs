@@ -13,6 +13,9 @@ public class EnergyTimer : MonoBehaviour
     private float secondsleft;
     void Start()
     {
+        // A wait already running keeps its stored start across a scene load; an absent key reads
+        // as 0.
+        ulong.TryParse(PlayerPrefs.GetString("LastTimer"), out LastTime);
         // Power is read from the zigpow pref, defaulting to LoadingBar's current value when the
         // pref is unset.
         if(PlayerPrefs.GetInt("zigpow", LoadingBar.instance.CurrentPower) <= 0 && isEnergyReady() == false)
@@ -35,29 +38,26 @@ public class EnergyTimer : MonoBehaviour
                 PlayerPrefs.SetString("LastTimer", LastTime.ToString());
 
                 TimerGameobject.SetActive(true);
-
-
-                ulong difference = (ulong)DateTime.Now.Ticks - LastTime;
-
-                // Dividing ticks by TicksPerMillisecond gives milliseconds, so minutestowait 5000
-                // means a five-second wait.
-                ulong m_Minutes = difference / TimeSpan.TicksPerMillisecond;
-
-                // Example: 2000 ms elapsed leaves (5000 - 2000) / 1000 = 3 s, printed as 00m03s.
-                float seconds = (minutestowait - (float)m_Minutes) / 1000;
-
-                string Print = string.Empty;
-                Print += ((int)seconds / 60).ToString("00") + "m";
-                Print += (seconds % 60).ToString("00") + "s";
-
-                EnergyRefillTimer.text = Print;
-
-                if (isEnergyReady())
-                {
-                    TimerGameobject.SetActive(false);
-                }
             }
-            else
+
+            // The timer stays shown and counts down from the stored start every frame while the
+            // energy is 0 or less.
+            ulong difference = (ulong)DateTime.Now.Ticks - LastTime;
+
+            // Dividing ticks by TicksPerMillisecond gives milliseconds, so minutestowait 5000
+            // means a five-second wait.
+            ulong m_Minutes = difference / TimeSpan.TicksPerMillisecond;
+
+            // Example: 2000 ms elapsed leaves (5000 - 2000) / 1000 = 3 s, printed as 00m03s.
+            float seconds = (minutestowait - (float)m_Minutes) / 1000;
+
+            string Print = string.Empty;
+            Print += ((int)seconds / 60).ToString("00") + "m";
+            Print += (seconds % 60).ToString("00") + "s";
+
+            EnergyRefillTimer.text = Print;
+
+            if (isEnergyReady())
             {
                 TimerGameobject.SetActive(false);
             }
@@ -70,7 +70,7 @@ public class EnergyTimer : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("zigpow", LoadingBar.instance.CurrentPower) <= 0)
         {
-            // Uses the in-memory LastTime, which Start never sets.
+            // Uses the in-memory LastTime, which Start reads back from "LastTimer".
             ulong diff = ((ulong)DateTime.Now.Ticks - LastTime);
             ulong m = diff / TimeSpan.TicksPerMillisecond;
 

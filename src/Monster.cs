@@ -18,7 +18,7 @@ public class Monster : MonoBehaviour
     {
         // The state is applied every frame, so the idle clip restarts from the first frame until
         // the tutorial flag is set.
-        if(!cinematicGun.instance.tutcompleted)
+        if(!DialogueTrigger.instance.tutcompleted)
         {
             anim.Play("idle_gunMiddle_ar");
         } else {

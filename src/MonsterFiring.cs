@@ -63,7 +63,7 @@ public class MonsterFiring : MonoBehaviour
         // For example, Firerate 15 gives one shot about every 0.067 s.
         if (Time.time >= nexttimetofire)
         {
-            if(cinematicGun.instance.tutcompleted == true)
+            if(DialogueTrigger.instance.tutcompleted == true)
             {
                 nexttimetofire = Time.time + 1f / Firerate;
                 Shoot();

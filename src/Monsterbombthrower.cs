@@ -11,7 +11,7 @@ public class Monsterbombthrower : MonoBehaviour
 
     public void MonsterBombthrow()
     {
-        if (cinematicGun.instance.tutcompleted == true)
+        if (DialogueTrigger.instance.tutcompleted == true)
         {
             GameObject grenade = Instantiate(Grenadeprefab, transform.position, transform.rotation);
             Rigidbody rb = grenade.GetComponent<Rigidbody>();

@@ -202,8 +202,8 @@ public class Shopmanager : MonoBehaviour
         }
 
 
-        // Combo tiers: 1-3 gives 400, 4-6 gives 550, 7-8 gives 700, 9-11 gives 900, 13-19 gives
-        // 1000; zero, 12 and 20 or more leave the previous value.
+        // Combo tiers: 1-3 gives 400, 4-6 gives 550, 7-8 gives 700, 9-12 gives 900, 13-19 gives
+        // 1000; zero or more than 19 leaves the previous value.
         if (Combokills >= 1 && Combokills <= 3)
         {
             combokillbonus = 400;
@@ -219,7 +219,7 @@ public class Shopmanager : MonoBehaviour
             combokillbonus = 700;
             Combokilltxt.text = combokillbonus.ToString();
         }
-        else if (Combokills > 8 && Combokills < 12)
+        else if (Combokills > 8 && Combokills <= 12)
         {
             combokillbonus = 900;
             Combokilltxt.text = combokillbonus.ToString();

@@ -35,6 +35,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(false);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 0);
         ClickSound.Play();
     }
     public void m4a1sopmod()
@@ -45,6 +46,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(false);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 1);
         ClickSound.Play();
     }
     public void Sniper()
@@ -55,6 +57,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(false);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 2);
         ClickSound.Play();
     }
 
@@ -69,6 +72,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(false);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 3);
         ClickSound.Play();
 
     }
@@ -80,6 +84,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(false);
         shotgun.SetActive(true);
+        PlayerPrefs.SetInt("SelectedWeapon", 7);
         ClickSound.Play();
 
     }
@@ -91,6 +96,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(false);
         brenlightgun.SetActive(true);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 5);
         ClickSound.Play();
 
     }
@@ -102,6 +108,7 @@ public class SwitchWeapon : MonoBehaviour
         m9gun.SetActive(true);
         brenlightgun.SetActive(false);
         shotgun.SetActive(false);
+        PlayerPrefs.SetInt("SelectedWeapon", 4);
         ClickSound.Play();
 
     }
