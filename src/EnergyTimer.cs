@@ -78,8 +78,10 @@ public class EnergyTimer : MonoBehaviour
 
             if (secondsleft < 0)
             {
-                // Once the wait has passed, power is set to 10 and the label is updated.
+                // Once the wait has passed, the stored and the live power are set to 10 and the
+                // label is updated.
                 PlayerPrefs.SetInt("zigpow", 10);
+                LoadingBar.instance.CurrentPower = 10;
                 LoadingBar.instance.Zigmapower.text = PlayerPrefs.GetInt("zigpow").ToString();
                 return true;
             }

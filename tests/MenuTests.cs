@@ -46,4 +46,58 @@ public class MenuTests : EngineTest
         Assert.True(scene.menu.Campaignmenu.activeSelf);
         Assert.False(scene.menu.Homemenu.activeSelf);
     }
+
+    [Fact]
+    public void ZombieModeOpensItsConfigWhileLockedAndItsLevelsOnceUnlocked()
+    {
+        var scene = MenuScene.Build();
+        scene.Activate();
+        EngineHost.Frame();
+        var menu = scene.menu;
+
+        menu.zombieLevelMenubtn();
+        Assert.True(menu.ZombieConfig.activeSelf);
+        Assert.False(menu.ZombieLvlMenu.activeSelf);
+        Assert.True(menu.Homemenu.activeSelf);
+
+        PlayerPrefs.SetInt("zombiemodeunlocked", 1);
+        menu.zombieLevelMenubtn();
+        Assert.True(menu.ZombieLvlMenu.activeSelf);
+        Assert.False(menu.Homemenu.activeSelf);
+    }
+
+    [Fact]
+    public void WhatsNewShowsOnceAndTheFinishedDialogueOpensTheMissions()
+    {
+        var scene = MenuScene.Build();
+        scene.Activate();
+        EngineHost.Frame();
+        var menu = scene.menu;
+        Assert.True(menu.whatsnew.activeSelf);
+        Assert.False(menu.LoopSounds.isPlaying);
+        menu.Turnoffwhatsnew();
+        Assert.False(menu.whatsnew.activeSelf);
+
+        var camera = scene.camera.GetComponent<Camera>();
+        camera.fieldOfView = 35;
+        menu.DialogueFinished();
+        Assert.Equal(1, PlayerPrefs.GetInt("DialogueAppear"));
+        Assert.Equal(60f, camera.fieldOfView);
+        Assert.True(menu.Campaignmenu.activeSelf);
+        Assert.False(menu.Homemenu.activeSelf);
+        Assert.True(menu.LoopSounds.isPlaying);
+
+        // The menu opened again, asked by another scene to go straight to the missions.
+        Object.Destroy(scene.root);
+        EngineHost.Frame();
+        PlayerPrefs.SetInt("SettingsApplied", 1);
+        PlayerPrefs.SetInt("Levelmenuactivation", 1);
+        var next = MenuScene.Build();
+        next.Activate();
+        EngineHost.Frame();
+        Assert.False(next.menu.whatsnew.activeSelf);
+        Assert.True(next.menu.LoopSounds.isPlaying);
+        Assert.True(next.menu.Campaignmenu.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Levelmenuactivation"));
+    }
 }
