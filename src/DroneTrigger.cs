@@ -38,6 +38,7 @@ public class DroneTrigger : MonoBehaviour
                 // The component disables itself afterwards, so the drone is activated only once.
                 gameObject.GetComponent<DroneTrigger>().enabled = false;
                 DroneAcivationonce = true;
+                dronactivated = true;
             }
         }
       
