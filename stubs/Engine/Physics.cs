@@ -93,14 +93,15 @@ namespace UnityEngine
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
             => AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f);
 
-        // Falls linearly from full force at the centre to 0 at the radius.
+        // Falls linearly from full force at the centre to 0 at the radius; upwardsModifier lowers
+        // the centre for the direction only.
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
-            var offset = transform.position - (explosionPosition - Vector3.up * upwardsModifier);
-            float distance = offset.magnitude;
+            float distance = (transform.position - explosionPosition).magnitude;
             if (explosionRadius > 0f && distance >= explosionRadius) return;
             float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
-            AddForce((distance > 0f ? offset / distance : Vector3.up) * explosionForce * falloff, ForceMode.Force);
+            var offset = transform.position - (explosionPosition - Vector3.up * upwardsModifier);
+            AddForce((offset.magnitude > 0f ? offset.normalized : Vector3.up) * explosionForce * falloff, ForceMode.Force);
         }
 
         public void AddRelativeTorque(Vector3 torque, ForceMode mode) => angularVelocity += transform.rotation * Change(torque, mode);
