@@ -131,8 +131,8 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider == null ? null : collider.transform;
         public Rigidbody rigidbody => collider == null ? null : collider.AttachedRigidbody();
+        public Transform transform => rigidbody != null ? rigidbody.transform : collider == null ? null : collider.transform;
     }
 
     public class Collision
