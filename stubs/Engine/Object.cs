@@ -42,11 +42,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (var go in Runtime.Objects())
-                if (go.activeInHierarchy)
-                    foreach (var c in go.components)
-                        if (c is T t) return t;
-            return null;
+            var live = Runtime.Live<T>();
+            return live.Count > 0 ? live[0] : null;
         }
     }
 }

@@ -182,15 +182,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        static List<Collider> Colliders()
-        {
-            var found = new List<Collider>();
-            foreach (var go in Runtime.Objects())
-                if (go.activeInHierarchy)
-                    foreach (var c in go.components)
-                        if (c is Collider collider && collider.enabled) found.Add(collider);
-            return found;
-        }
+        static List<Collider> Colliders() => Runtime.Live<Collider>().FindAll(c => c.enabled);
 
         // Sphere tracing: steps along the ray by the distance to the volume; a ray that starts
         // inside the volume does not hit it.
@@ -225,13 +217,11 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (var go in Runtime.Objects())
-                if (go.activeInHierarchy)
-                    foreach (var c in go.components.ToArray())
-                    {
-                        if (c is Rigidbody body) body.Step(dt);
-                        if (c is AI.NavMeshAgent agent) agent.Step(dt);
-                    }
+            foreach (var c in Runtime.Live<Component>())
+            {
+                if (c is Rigidbody body) body.Step(dt);
+                if (c is AI.NavMeshAgent agent) agent.Step(dt);
+            }
 
             var colliders = Colliders();
             var current = new HashSet<(Collider, Collider)>();

@@ -106,13 +106,14 @@ namespace UnityEngine
 
         // ---- the frame ----
 
-        static List<Behaviour> Live()
+        // The components of type T on active objects, as they stand now.
+        internal static List<T> Live<T>()
         {
-            var live = new List<Behaviour>();
+            var live = new List<T>();
             foreach (var go in objects.ToArray())
                 if (go.activeInHierarchy)
                     foreach (var c in go.components)
-                        if (c is Behaviour b) live.Add(b);
+                        if (c is T t) live.Add(t);
             return live;
         }
 
@@ -126,16 +127,16 @@ namespace UnityEngine
             now += Time.deltaTime;
             Time.time = (float)now;
 
-            foreach (var b in Live())
+            foreach (var b in Live<Behaviour>())
                 if (Runs(b) && !b.started)
                 {
                     b.started = true;
                     Call(b, "Start", null);
                 }
-            foreach (var b in Live())
+            foreach (var b in Live<Behaviour>())
                 if (Runs(b) && b.started) Call(b, "FixedUpdate", null);
             Physics.Step(Time.deltaTime);
-            foreach (var b in Live())
+            foreach (var b in Live<Behaviour>())
                 if (Runs(b) && b.started) Call(b, "Update", null);
 
             RunInvokes();
