@@ -16,7 +16,7 @@ public class DailyReward : MonoBehaviour
 
     /// <summary>
     /// On a "Standby" timer this waits frame by frame until the stored energy is above 0 again
-    /// (EnergyTimer, a rewarded video or a purchase), then re-enables the start button.
+    /// (EnergyTimer or a purchase refills it), then re-enables the start button.
     /// </summary>
     public IEnumerator CheckTime()
     {

@@ -8,7 +8,11 @@ public class Deadhack : MonoBehaviour
 		if (collision.gameObject.tag == "Ballhack")
 		{
 			this.Movebtn.interactable = false;
-			PlayerPrefs.SetInt("Reducehealth", ReachHack.ins.Reducethehealth--);
+			// The tries go down on the hack that is live: the door hack, else the poison hack.
+			if (ReachHack.ins != null)
+				PlayerPrefs.SetInt("Reducehealth", ReachHack.ins.Reducethehealth--);
+			else
+				PlayerPrefs.SetInt("Reducehealth", Reachpoison.ins.Reducethehealth--);
 			this.HackError.Play();
 			this.ball.gameObject.SetActive(false);
 			// Button and ball stay off for one second; Activeball restores both and puts the ball

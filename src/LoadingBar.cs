@@ -61,8 +61,8 @@ public class LoadingBar : MonoBehaviour
                 levelsbtn[i].interactable = false;
             }
             // The highlight index is LevelReached - 1. Missions 2 to 6 use halo and 7 or more use
-            // halo2, which assumes levelsbtn has at least LevelReached entries. The check does not
-            // depend on i, so it repeats the same move once per button.
+            // halo2, which stays on the last button once LevelReached is past the list. The check
+            // does not depend on i, so it repeats the same move once per button.
             if (PlayerPrefs.GetInt("LevelReached") >1&& PlayerPrefs.GetInt("LevelReached")<=6)
             {
                 int GetPrefLevel2 = PlayerPrefs.GetInt("LevelReached");
@@ -71,7 +71,7 @@ public class LoadingBar : MonoBehaviour
             else if (PlayerPrefs.GetInt("LevelReached") >= 7)
             {
                 int GetPrefLevel3 = PlayerPrefs.GetInt("LevelReached");
-                halo2.gameObject.transform.position = levelsbtn[PlayerPrefs.GetInt("LevelReached") - 1].transform.position;
+                halo2.gameObject.transform.position = levelsbtn[System.Math.Min(PlayerPrefs.GetInt("LevelReached"), levelsbtn.Length) - 1].transform.position;
                 halo.gameObject.SetActive(false);
                 halo2.SetActive(true);
             }

@@ -64,11 +64,14 @@ public class Timer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Always runs the full limit; clearing the enemies only stops the displayed clock.
+	/// Runs the full limit, then fails the mission unless the clock was already stopped by a win
+	/// or a shot ally.
 	/// </summary>
 	IEnumerator MissionTimer()
     {
 		yield return new WaitForSeconds(TimeTocompleteMission);
+		if (Checktime)
+			yield break;
 		Checktime = true;
 		Timertxt.text = "0.0";
 

@@ -24,6 +24,16 @@ public class HackTests : EngineTest
         return (goal.AddComponent<T>(), ball);
     }
 
+    // A wall of the hack's maze: the ball that hits it costs a try and goes back to its start.
+    static Deadhack Wall(GameObject system, GameObject ball, GameObject root)
+    {
+        var wall = Make("Wall", system);
+        wall.AddComponent<BoxCollider>();
+        var dead = wall.AddComponent<Deadhack>();
+        (dead.ball, dead.HackError, dead.Movebtn) = ((RectTransform)ball.transform, Sound(root), Ui<Button>("Move", root));
+        return dead;
+    }
+
     [Fact]
     public void DoorPromptStartsTheHackAndTheBallInTheGoalUnlocksTheDoor()
     {
@@ -62,10 +72,8 @@ public class HackTests : EngineTest
         var system = Make("HackSystem", root);
         var (hack, ball) = HackGame<ReachHack>(system);
         (hack.Fadeanim, hack.HackedSystem, hack.ballhack) = (Ui<Animator>("Fade", root), system, Ui<Text>("Tries", root));
-        var wall = Make("Wall", system);
-        wall.AddComponent<BoxCollider>();
-        var dead = wall.AddComponent<Deadhack>();
-        (dead.ball, dead.HackError, dead.Movebtn) = ((RectTransform)ball.transform, Sound(root), Ui<Button>("Move", root));
+        var dead = Wall(system, ball, root);
+        var wall = dead.gameObject;
         root.SetActive(true);
         EngineHost.Frame();
 
@@ -82,6 +90,23 @@ public class HackTests : EngineTest
             Near(new Vector3(-293f, -5.79f, 0f), ball.transform.localPosition);
         }
         Assert.True(hp.Curvalue == 0f && !system.activeSelf);
+    }
+
+    [Fact]
+    public void AWallHitOnThePoisonHackCostsOneOfItsTries()
+    {
+        var root = Make("Level", null, false);
+        var system = Make("PoisonHack", root);
+        var (hack, ball) = HackGame<Reachpoison>(system);
+        hack.ballhack = Ui<Text>("Tries", root);
+        var wall = Wall(system, ball, root).gameObject;
+        root.SetActive(true);
+        EngineHost.Frame();
+
+        ball.transform.position = wall.transform.position;
+        EngineHost.Frame();
+        Assert.Equal(2, hack.Reducethehealth);
+        Assert.Equal("2", hack.ballhack.text);
     }
 
     [Fact]

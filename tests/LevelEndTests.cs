@@ -186,6 +186,17 @@ public class LevelEndTests : EngineTest
     }
 
     [Fact]
+    public void TimerNeverFailsAMissionWonBeforeItsLimit()
+    {
+        var timer = BuildTimer(5f);
+        EngineHost.Run(1f);
+        enemy.SetActive(false);
+        EngineHost.Run(5f);
+        Assert.False(timer.Missionfailed.activeSelf);
+        Assert.NotEqual("0.0", timer.Timertxt.text);
+    }
+
+    [Fact]
     public void TimerStopsWhenNoEnemyIsLeftAndFailsWhenAnAllyIsShot()
     {
         var timer = BuildTimer(60f);

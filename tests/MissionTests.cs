@@ -101,6 +101,18 @@ public class MissionTests : EngineTest
     }
 
     [Fact]
+    public void AfterTheLastMissionTheMenuShowsTheSavedEnergyAndUnlocksZombieMode()
+    {
+        PlayerPrefs.SetInt("LevelReached", 13);
+        PlayerPrefs.SetInt("zigpow", 6);
+        var bar = Open().missions;
+        Assert.Equal("6", bar.Zigmapower.text);
+        Assert.Equal(6, bar.CurrentPower);
+        Assert.Equal(1, PlayerPrefs.GetInt("zombiemodeunlocked"));
+        Assert.Equal(bar.levelsbtn[11].transform.position, bar.halo2.transform.position);
+    }
+
+    [Fact]
     public void UnlimitedEnergyShowsInfinityAndNeverRunsOut()
     {
         PlayerPrefs.SetInt("LevelReached", 1);
