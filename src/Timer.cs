@@ -65,12 +65,12 @@ public class Timer : MonoBehaviour
 
 	/// <summary>
 	/// Runs the full limit, then fails the mission unless the clock was already stopped by a win
-	/// or a shot ally.
+	/// or a shot ally, or the win turned this Timer off (Shopmanager does when no enemy is left).
 	/// </summary>
 	IEnumerator MissionTimer()
     {
 		yield return new WaitForSeconds(TimeTocompleteMission);
-		if (Checktime)
+		if (Checktime || !enabled)
 			yield break;
 		Checktime = true;
 		Timertxt.text = "0.0";

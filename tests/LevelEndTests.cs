@@ -70,7 +70,7 @@ public class LevelEndTests : EngineTest
             BuildLevel(weapon);
             root.SetActive(true);
             EngineHost.Frame();
-            foreach (var gun in Guns) Assert.True(Array.IndexOf(guns, gun) >= 0 == GameObject.Find(gun) != null, weapon + " " + gun);
+            foreach (var gun in Guns) Assert.True((Array.IndexOf(guns, gun) >= 0) == (GameObject.Find(gun) != null), weapon + " " + gun);
         }
     }
 
@@ -157,12 +157,16 @@ public class LevelEndTests : EngineTest
         Assert.Equal(9, PlayerPrefs.GetInt("LevelReached"));
     }
 
+    // The Timer joins the level built so far, or a bare level with one soldier tagged Enemy.
     Timer BuildTimer(float limit)
     {
         Gunscript.instance = Make("Gun", null, false).AddComponent<Gunscript>();
-        root = Make("Level", null, false);
-        enemy = Make("Soldier", root);
-        enemy.tag = "Enemy";
+        if (root == null)
+        {
+            root = Make("Level", null, false);
+            enemy = Make("Soldier", root);
+            enemy.tag = "Enemy";
+        }
         var timer = Ui<Timer>("Timer");
         timer.TimeTocompleteMission = limit;
         timer.Timertxt = Ui<Text>("Timertxt");
@@ -188,6 +192,7 @@ public class LevelEndTests : EngineTest
     [Fact]
     public void TimerNeverFailsAMissionWonBeforeItsLimit()
     {
+        BuildLevel(0);
         var timer = BuildTimer(5f);
         EngineHost.Run(1f);
         enemy.SetActive(false);
