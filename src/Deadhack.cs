@@ -10,9 +10,9 @@ public class Deadhack : MonoBehaviour
 			this.Movebtn.interactable = false;
 			// The tries go down on the hack that is live: the door hack, else the poison hack.
 			if (ReachHack.ins != null)
-				PlayerPrefs.SetInt("Reducehealth", ReachHack.ins.Reducethehealth--);
+				PlayerPrefs.SetInt("Reducehealth", --ReachHack.ins.Reducethehealth);
 			else
-				PlayerPrefs.SetInt("Reducehealth", Reachpoison.ins.Reducethehealth--);
+				PlayerPrefs.SetInt("Reducehealth", --Reachpoison.ins.Reducethehealth);
 			this.HackError.Play();
 			this.ball.gameObject.SetActive(false);
 			// Button and ball stay off for one second; Activeball restores both and puts the ball

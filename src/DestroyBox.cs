@@ -7,13 +7,15 @@ public class DestroyBox : MonoBehaviour
     public AudioSource explodeSounds;
     public void Takedamage(float amount, GameObject theEnemy)
     {
+        // A broken box takes no more hits, so it explodes only once.
+        if (health <= 0f)
+            return;
         health -= amount;
         if (health <= 0f)
         {
             GameObject clone = Instantiate(Explosion, transform.position, transform.rotation) as GameObject;
             explodeSounds.Play();
-            // Destroys the parent, so this sits on a child; hits within the next 0.05 s spawn more
-            // explosions.
+            // Destroys the parent, so this sits on a child.
             Destroy(transform.parent.gameObject, .05f);
         }
     }

@@ -12,8 +12,8 @@ public class DialogueManager : MonoBehaviour {
 	private Queue<string> sentences;
 	public GameObject UI;
 	public GameObject PauseBtn;
-	void Start() {
-		// The queue is created here, so StartDialogue must not run before this Start.
+	void Awake() {
+		// The queue is created here, so StartDialogue must not run before this Awake.
 		sentences = new Queue<string>();
 	}
 

@@ -10,9 +10,9 @@ public class Dialoguetrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs in Awake, so a DialogueManager must already exist in the scene.
+    /// Runs in Start, after every Awake, so the DialogueManager in the scene has its queue.
     /// </summary>
-    void Awake()
+    void Start()
     {
         TriggerDialogue();
     }

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public class Dronetarget : MonoBehaviour
 {
     public float health = 60f;
+    bool death;
 
     public static Dronetarget instance;
     MeshCollider enemybody;
@@ -58,6 +59,10 @@ public class Dronetarget : MonoBehaviour
 
     public void Die(GameObject target)
     {
+        // Hits after death call Die again; the death sequence runs only once.
+        if (death)
+            return;
+        death = true;
      
         enemybody.enabled = false;
         enemydeadbody(target);

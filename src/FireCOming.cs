@@ -7,8 +7,15 @@ using UnityEngine;
 public class FireCOming : MonoBehaviour {
     bool Reducehealth;
     bool StartFire;
+    bool Switching;
 
     private void Start() {
+    }
+
+    // Disabling the object stops its coroutines, so a switch cut off that way would otherwise
+    // leave Switching stuck true.
+    private void OnEnable() {
+        Switching = false;
     }
 
     private void OnTriggerEnter(UnityEngine.Collider other) {
@@ -30,8 +37,11 @@ public class FireCOming : MonoBehaviour {
             Health.instance.Playerhealthbar.Curvalue--;
             Reducehealth = false;
         }
-        // A new coroutine starts on every frame. StopCoroutine is given a fresh enumerator, so it
-        // does not halt the ones already running.
+        // One switch runs at a time: it clears Switching once it has turned the fire off or on.
+        if(Switching) {
+            return;
+        }
+        Switching = true;
         if(!StartFire) {
             StartCoroutine(StopFire());
             StopCoroutine(RepeatFire());
@@ -49,6 +59,7 @@ public class FireCOming : MonoBehaviour {
         gameObject.transform.GetChild(0).gameObject.SetActive(false);
         gameObject.GetComponent<UnityEngine.BoxCollider>().enabled = false;
         StartFire = true;
+        Switching = false;
     }
 
     IEnumerator RepeatFire() {
@@ -56,5 +67,6 @@ public class FireCOming : MonoBehaviour {
         gameObject.transform.GetChild(0).gameObject.SetActive(true);
         gameObject.GetComponent<UnityEngine.BoxCollider>().enabled = true;
         StartFire = false;
+        Switching = false;
     }
 }

@@ -82,9 +82,8 @@ public class FiringDrone : MonoBehaviour {
     IEnumerator Reload()
      {
          isreloading = true;
-         // With the default reloadtime of 1 the first wait is -1 s, so the reload lasts about 1 s
-         // in total.
-         yield return new WaitForSeconds(reloadtime - 2f);
+         // The two waits add up to reloadtime; below 1 s the first one ends on the next frame.
+         yield return new WaitForSeconds(reloadtime - 1f);
          yield return new WaitForSeconds(1f);
          currentammo = maxammo;
          isreloading = false;

@@ -120,7 +120,8 @@ public class Gunscript : MonoBehaviour
         maxfiretxt.text = currentammo.ToString() + ("/").ToString();
         maxfire2txt.text = currentammo.ToString() + ("/").ToString();
         // An empty reserve stops held fire and blocks the tap weapons by clearing simplegunshoot
-        // until the next successful Shoot sets it again.
+        // until the next successful Shoot sets it again. The second reserve counts only while S4
+        // or QuasarGun, the weapons that draw on it, is out.
         if (ammopack <= 0)
         {
             shootnow = false;
@@ -128,7 +129,7 @@ public class Gunscript : MonoBehaviour
             maxfiretxt.text = ("0/").ToString();
             simplegunshoot = false;
         }
-        if (ammopack2 <= 0)
+        if (ammopack2 <= 0 && (S4.gameObject.activeInHierarchy || QuasarGun.gameObject.activeInHierarchy))
         {
             shootnow = false;
             ammopack2txt.text = "0";
@@ -611,8 +612,8 @@ public class Gunscript : MonoBehaviour
 
             }
 			// Extinguisher: slow motion and explosions, its child capsule collider is enabled just
-			// before the object is destroyed, and the hint is hidden. FindGameObjectWithTag
-			// returns null once no active "hint" object is left.
+			// before the object is destroyed, and the hint is hidden while an active "hint" object
+			// is left; FindGameObjectWithTag returns null after that.
 			if (hit.collider.gameObject.tag == "extinguisher")
 			{
 				TimeManager.instance.DoSlowMotion();
@@ -622,7 +623,8 @@ public class Gunscript : MonoBehaviour
                 hit.collider.gameObject.GetComponentInChildren<CapsuleCollider>().enabled = true;
 				Destroy(hit.collider.gameObject, 0.03f);
 				Destroy(ExplosionClone, 4);
-				GameObject.FindGameObjectWithTag ("hint").SetActive (false);
+				if (GameObject.FindGameObjectWithTag ("hint") != null)
+					GameObject.FindGameObjectWithTag ("hint").SetActive (false);
 			}
 			if (hit.collider.gameObject.tag == "turret")
 			{
@@ -641,7 +643,8 @@ public class Gunscript : MonoBehaviour
 					Destroy (hit.collider.gameObject, 0.03f);
 					GameObject ExplosionGO = Instantiate (Explosioninslowmotion, hit.collider.gameObject.transform.position, Quaternion.identity);
 					Destroy (ExplosionGO, 4);
-					GameObject.FindGameObjectWithTag ("hint").SetActive (false);
+					if (GameObject.FindGameObjectWithTag ("hint") != null)
+						GameObject.FindGameObjectWithTag ("hint").SetActive (false);
 				}
 			}
 		}

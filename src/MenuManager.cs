@@ -95,6 +95,7 @@ public class MenuManager : MonoBehaviour
         if (PlayerPrefs.GetInt("DialogueAppear") == 1)
         {
             Campaignmenu.SetActive(true);
+            ZombieLvlMenu.SetActive(false);
             Homemenu.SetActive(false);
             WeaponsMenu.SetActive(false);
             ItemsMenu.SetActive(false);
@@ -145,6 +146,7 @@ public class MenuManager : MonoBehaviour
     public void WeaponsMenubtn()
     {
         WeaponsMenu.SetActive(true);
+        ZombieLvlMenu.SetActive(false);
         Campaignmenu.SetActive(false);
         Homemenu.SetActive(false);
         ItemsMenu.SetActive(false);
@@ -157,6 +159,7 @@ public class MenuManager : MonoBehaviour
     public void ItemsMenubtn()
     {
         ItemsMenu.SetActive(true);
+        ZombieLvlMenu.SetActive(false);
         WeaponsMenu.SetActive(false);
         Campaignmenu.SetActive(false);
         Homemenu.SetActive(false);
@@ -185,6 +188,7 @@ public class MenuManager : MonoBehaviour
         WeaponsMenu.SetActive(false);
         ItemsMenu.SetActive(false);
         Campaignmenu.SetActive(false);
+        ZombieLvlMenu.SetActive(false);
         Rewardmenu.SetActive(true);
         UIAudio.Play();
 

@@ -123,7 +123,7 @@ public class MilitaryVehicle : MonoBehaviour
     IEnumerator Reload()
     {
         isreloading = true;
-        yield return new WaitForSeconds(reloadtime - 2f);
+        yield return new WaitForSeconds(reloadtime - 1f);
         yield return new WaitForSeconds(1f);
 
         currentammo = maxammo;

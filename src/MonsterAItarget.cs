@@ -16,6 +16,7 @@ public class MonsterAItarget : MonoBehaviour
     public GameObject Deadanimation;
     public Image Enemyhealthbar;
     public float health = 60.0f;
+    bool death;
 
 
     /// <summary>
@@ -63,6 +64,10 @@ public class MonsterAItarget : MonoBehaviour
     /// </summary>
     public void Die(GameObject target)
     {
+        // Hits after death call Die again; the death sequence runs only once.
+        if (death)
+            return;
+        death = true;
         gameObject.transform.parent.GetChild(0).gameObject.GetComponent<MonsterFiringScript>().enabled = false;
         enemybody.enabled = false;
         enemybody.isTrigger = true;
@@ -78,8 +83,7 @@ public class MonsterAItarget : MonoBehaviour
         {
             gameObject.transform.parent.GetComponent<ROBOAI>().enabled = false;
         }
-        // Each lethal hit calls this again while health stays at or below 0, so more than one
-        // removal coroutine can be running.
+        // The guard above lets only the first lethal hit start the removal coroutine.
         StartCoroutine(enemydeadbody(target));
 
     }

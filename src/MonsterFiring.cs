@@ -111,7 +111,7 @@ public class MonsterFiring : MonoBehaviour
     {
         isreloading = true;
         Debug.Log("Reloading...");
-        yield return new WaitForSeconds(reloadtime - 2f);
+        yield return new WaitForSeconds(reloadtime - 1f);
         yield return new WaitForSeconds(1f);
 
         currentammo = maxammo;

@@ -117,7 +117,7 @@ public class MonsterFiringScript : MonoBehaviour
     IEnumerator Reload()
     {
         isreloading = true;
-        yield return new WaitForSeconds(reloadtime-2f);
+        yield return new WaitForSeconds(reloadtime-1f);
         yield return new WaitForSeconds(1f);
 
         currentammo = maxammo;

@@ -22,11 +22,11 @@ public class MoreDialogues : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // At start, time is frozen with timeScale 0, and nothing shown here sets it back.
+        // At start, time is frozen with timeScale 0 until the dialogue closes.
         if(oninstart)
         {
             NewDialogueStart.SetActive(true);
-            // WaitForSeconds uses scaled time, so with timeScale 0 this wait does not advance.
+            // CloseDialogue counts real time for this dialogue, so its wait runs while time is frozen.
             StartCoroutine(CloseDialogue());
             Time.timeScale = 0;
             Firebtn.SetActive(false);
@@ -51,9 +51,13 @@ public class MoreDialogues : MonoBehaviour
 
     IEnumerator CloseDialogue()
     {
-        yield return new WaitForSeconds(TimerForobjects);
+        for (float waited = 0f; waited < TimerForobjects; waited += oninstart ? Time.unscaledDeltaTime : Time.deltaTime)
+            yield return null;
         NewDialogueStart.SetActive(false);
         Firebtn.SetActive(true);
+        // The dialogue shown on start gives back the time it froze.
+        if (oninstart)
+            Time.timeScale = 1;
         // Disabling the trigger keeps the dialogue from firing again. The collider is optional.
         if (coll != null)
         {

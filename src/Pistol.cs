@@ -84,13 +84,13 @@ public class Pistol : MonoBehaviour
     {
        
 
-        // Firing depends only on the gun being active and not reloading.
-        if (Pistolgun.activeInHierarchy && !isreloading)
+        // Firing needs the gun active, not reloading and a round in the magazine.
+        if (Pistolgun.activeInHierarchy && !isreloading && currentammo > 0)
         {
             FiringSound.Play();
 
             Gunanim.Play("PistolZombie", -1, 0f);
-            // Ammo can go below zero here; Update clamps it to zero and starts the reload.
+            // The last round leaves the magazine at zero; Update then starts the reload.
             currentammo--;
             gunflash.Play();
             Shoot();
@@ -119,9 +119,9 @@ public class Pistol : MonoBehaviour
             return;
         }
 
-        // An empty magazine starts the reload automatically; Reload sets isreloading first, so it
-        // starts only once.
-        if (currentammo <= 0)
+        // An empty magazine starts the reload automatically while the reserve has ammo; Reload
+        // sets isreloading first, so it starts only once.
+        if (currentammo <= 0 && ammopack > 0)
         {
             StartCoroutine(Reload());
             return;

@@ -83,7 +83,7 @@ public class SoliderFirering : MonoBehaviour
 	IEnumerator Reload()
     {
 		isreloading = true;
-		yield return new WaitForSeconds(3f);
+		yield return new WaitForSeconds(reloadtime);
 		currentammo = maxammo;
 		isreloading = false;
     }

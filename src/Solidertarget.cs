@@ -42,6 +42,10 @@ public class Solidertarget : MonoBehaviour
 
 	public void Die(GameObject target)
 	{
+		// Hits after death call Die again; the death sequence runs only once.
+		if (death)
+			return;
+		death = true;
 
 
 		anim.enabled = false;

@@ -11,21 +11,20 @@ public class Star6 : MonoBehaviour
 	void Update ()
 	{
 		if (GameObject.FindGameObjectWithTag ("Enemy") == null) {
-			if (Shopmanager.instance.Combokills >= (0) && Shopmanager.instance.Combokills <= (0) && Shopmanager.instance.Headshotstaken >= (0)) {
+			if (Shopmanager.instance.Combokills >= (3) && Shopmanager.instance.Combokills <= (4) && Shopmanager.instance.Headshotstaken >= (3)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars6", 3);
 			}
-			// Later checks overwrite earlier ones in the same frame, so the last matching block
-			// sets the saved star count.
-			if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2)) {
+			// The blocks are tried from the most stars down, so the first matching block sets the
+			// saved star count.
+			else if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars6", 2);
-			}
-			if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (1)) {
+			} else if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (1)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

@@ -24,16 +24,14 @@ public class StarRatings : MonoBehaviour
 				Star2.SetActive (true);
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars", 3);
-			}
-			if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (1) && Shopmanager.instance.Headshotstaken < (2)) {
+			} else if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (1) && Shopmanager.instance.Headshotstaken < (2)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars", 2);
 			}
-			// Zero headshots alone gives one star. Since this block comes last, it overrides any
-			// higher result reached earlier in the same frame.
-			if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken == (0)) {
+			// Zero headshots alone gives one star when no higher block above has matched.
+			else if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken == (0)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

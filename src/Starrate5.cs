@@ -27,15 +27,13 @@ public class Starrate5 : MonoBehaviour
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars5", 3);
 			}
-			// The blocks run in order with no else, so the last true condition decides the stars;
-			// with 7 kills the one-star block below wins.
-			if (Shopmanager.instance.Combokills >= (6) && Shopmanager.instance.Combokills < (9) || Shopmanager.instance.Headshotstaken >= (5) && Shopmanager.instance.Headshotstaken < (7)) {
+			// The blocks are tried from the most stars down, and the first match is kept.
+			else if (Shopmanager.instance.Combokills >= (6) && Shopmanager.instance.Combokills < (9) || Shopmanager.instance.Headshotstaken >= (5) && Shopmanager.instance.Headshotstaken < (7)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars5", 2);
-			}
-			if (Shopmanager.instance.Combokills >= (4) && Shopmanager.instance.Combokills < (8) || Shopmanager.instance.Headshotstaken >= (4) && Shopmanager.instance.Headshotstaken < (5)) {
+			} else if (Shopmanager.instance.Combokills >= (4) && Shopmanager.instance.Combokills < (8) || Shopmanager.instance.Headshotstaken >= (4) && Shopmanager.instance.Headshotstaken < (5)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

@@ -25,17 +25,15 @@ public class Starrating2 : MonoBehaviour
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars2", 3);
 			}
-			// Order matters: each block overwrites the one before, so a later match lowers the
-			// star count.
-			if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2) && Shopmanager.instance.Headshotstaken < (3)) {
+			// The blocks are tried from the most stars down, and the first match is kept.
+			else if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2) && Shopmanager.instance.Headshotstaken < (3)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars2", 2);
 			}
-			// One star depends on kills alone; 1 or 2 kills always end at one star, whatever the
-			// headshots.
-			if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3)) {
+			// One star depends on kills alone: 1 kill, or 2 with no higher block matched.
+			else if (Shopmanager.instance.Combokills >= (1) && Shopmanager.instance.Combokills < (3)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

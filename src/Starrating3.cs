@@ -24,15 +24,14 @@ public class Starrating3 : MonoBehaviour
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars3", 3);
 			}
-			// With no else between blocks, the last matching block wins. For example, 2 kills
-			// matches both this and the next block, which leaves one star.
-			if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (4) || Shopmanager.instance.Headshotstaken >= (3) && Shopmanager.instance.Headshotstaken < (4)) {
+			// The blocks are tried from the most stars down, and the first match is kept. For
+			// example, 2 kills matches both this and the next block, which leaves two stars.
+			else if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (4) || Shopmanager.instance.Headshotstaken >= (3) && Shopmanager.instance.Headshotstaken < (4)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars3", 2);
-			}
-			if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2) && Shopmanager.instance.Headshotstaken < (3)) {
+			} else if (Shopmanager.instance.Combokills >= (2) && Shopmanager.instance.Combokills < (3) || Shopmanager.instance.Headshotstaken >= (2) && Shopmanager.instance.Headshotstaken < (3)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

@@ -24,15 +24,13 @@ public class Starrating4 : MonoBehaviour
 				Star3.SetActive (true);
 				PlayerPrefs.SetInt ("CollectedStars4", 3);
 			}
-			// Blocks overwrite each other in order, so with 8 kills the one-star block below
-			// decides the result.
-			if (Shopmanager.instance.Combokills >= (6) && Shopmanager.instance.Combokills < (10) || Shopmanager.instance.Headshotstaken >= (6) && Shopmanager.instance.Headshotstaken < (8)) {
+			// The blocks are tried from the most stars down, and the first match is kept.
+			else if (Shopmanager.instance.Combokills >= (6) && Shopmanager.instance.Combokills < (10) || Shopmanager.instance.Headshotstaken >= (6) && Shopmanager.instance.Headshotstaken < (8)) {
 				Star1.SetActive (true);
 				Star2.SetActive (true);
 				Star3.SetActive (false);
 				PlayerPrefs.SetInt ("CollectedStars4", 2);
-			}
-			if (Shopmanager.instance.Combokills >= (5) && Shopmanager.instance.Combokills < (9) || Shopmanager.instance.Headshotstaken >= (5) && Shopmanager.instance.Headshotstaken < (6)) {
+			} else if (Shopmanager.instance.Combokills >= (5) && Shopmanager.instance.Combokills < (9) || Shopmanager.instance.Headshotstaken >= (5) && Shopmanager.instance.Headshotstaken < (6)) {
 				Star1.SetActive (true);
 				Star2.SetActive (false);
 				Star3.SetActive (false);

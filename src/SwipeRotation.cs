@@ -13,7 +13,7 @@ public class SwipeRotation : touchlogic
 	private void OnTouchMovedAnywhere()
 	{
 		pitch -= Input.GetTouch(0).deltaPosition.y * rotateSpeed * invertpitch * Time.deltaTime;
-		yaw += Input.GetTouch(0).deltaPosition.x * rotateSpeed * invertpitch * Time.deltaTime;
+		yaw += Input.GetTouch(0).deltaPosition.x * rotateSpeed * Time.deltaTime;
 
 		pitch = Mathf.Clamp(pitch, -80f, 80f);
 

@@ -20,7 +20,7 @@ public class Swiper1 : MonoBehaviour
 		roty = origrot.y;
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		foreach (Touch t in Input.touches)
 		{

@@ -37,9 +37,10 @@ public class TimeManager : MonoBehaviour
     private void Update()
     {
 		// Recovers timeScale to 1 over slowdownlenght seconds of real time: from 0.05 with a
-		// length of 2 s, it gains 0.5 per real second.
+		// length of 2 s, it gains 0.5 per real second. The physics step follows it back to 0.02.
 		Time.timeScale += (1f / slowdownlenght) * Time.unscaledDeltaTime;
 		Time.timeScale = Mathf.Clamp(Time.timeScale, 0f, 1f);
+		Time.fixedDeltaTime = Time.timeScale *.02f;
     }
     public void DoSlowMotion()
     {

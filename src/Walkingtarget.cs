@@ -9,6 +9,7 @@ public class Walkingtarget : MonoBehaviour
 
     public SphereCollider head;
     CapsuleCollider enemybody;public float health = 60.0f;
+    bool death;
 
 
     void Awake()
@@ -48,6 +49,10 @@ public class Walkingtarget : MonoBehaviour
 
     public void Die(GameObject target)
     {
+        // Hits after death call Die again; the death sequence runs only once.
+        if (death)
+            return;
+        death = true;
         enemybody.enabled = false;
         enemybody.isTrigger = true;
         anim.SetBool("Die", true);

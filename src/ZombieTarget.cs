@@ -49,6 +49,10 @@ public class ZombieTarget : MonoBehaviour
     /// </summary>
     public void Die(GameObject target)
     {
+        // Hits after death call Die again; the death sequence runs only once.
+        if (death)
+            return;
+        death = true;
         StartCoroutine(TurnOffthecollisions());
         ZombieFall.Play();
         this.gameObject.transform.GetChild(0).gameObject.tag = "Untagged";

@@ -16,6 +16,7 @@ public class monstertarget : MonoBehaviour
     public Image Enemyhealthbar;
     public Animator anim;
     public float health = 60.0f;
+    bool death;
  
  
     /// <summary>
@@ -78,6 +79,10 @@ public class monstertarget : MonoBehaviour
     /// </summary>
     public void Die(GameObject target)
     {
+        // Hits after death call Die again; the death sequence runs only once.
+        if (death)
+            return;
+        death = true;
         gameObject.transform.parent.GetChild(0).gameObject.GetComponent<MonsterFiringScript>().enabled = false;
         enemybody.enabled = false;
         enemybody.isTrigger = true;
@@ -93,7 +98,7 @@ public class monstertarget : MonoBehaviour
         {
             gameObject.transform.parent.GetComponent<ROBOAI>().enabled = false;
         }
-       // Every hit that lands while health is at or below 0 starts another of these coroutines.
+       // The guard above lets only the first lethal hit start this coroutine.
        StartCoroutine(enemydeadbody(target));
       
     }

@@ -21,9 +21,9 @@ public class particleAttractorSelf : MonoBehaviour {
 		numParticlesAlive = ps.GetParticles(m_Particles);
 		float step= speed * Time.deltaTime;
 
-		// The i + 1 bound keeps the neighbour index inside the buffer; each particle is pulled
+		// The i + 1 bound keeps the neighbour among the live particles; each particle is pulled
 		// toward the next one by an unclamped slerp fraction.
-		for(int i = 0; i < numParticlesAlive && i + 1 < m_Particles.Length; i++)
+		for(int i = 0; i + 1 < numParticlesAlive; i++)
 		{
 			m_Particles[i].position = Vector3.SlerpUnclamped(m_Particles[i].position, m_Particles[i + 1].position, step);
 		}

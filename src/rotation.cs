@@ -21,6 +21,8 @@ public class rotation : MonoBehaviour {
 	
 	public void clickOn()
 	{
+		// A rotation already running is replaced, so the speed stays the same.
+		CancelInvoke();
 		InvokeRepeating("rotate", 0.0f, 0.0167f);	
 	}
 	

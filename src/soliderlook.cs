@@ -73,7 +73,7 @@ public class soliderlook : MonoBehaviour
 		else
 		{
 
-			agent.isStopped = false;
+			agent.isStopped = true;
 			anim.SetBool("idle", true);
 			anim.SetBool("IdleFire", false);
 			anim.SetBool("Walk", false);

@@ -11,6 +11,9 @@ public class tankdamage : MonoBehaviour
     /// </summary>
     public void Takedamage(float amount, GameObject theEnemy)
     {
+        // A destroyed tank takes no more hits, so its blast runs only once.
+        if (health <= 0f)
+            return;
         health -= amount;
         if (health <= 0f)
         {

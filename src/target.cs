@@ -6,6 +6,7 @@ using UnityEngine;
 public class target : MonoBehaviour
 {
 	public float health = 50f;
+	bool death;
 	public static target instance;
 	public Animator anim, Deadanim;
 	public GameObject Deadanimation;
@@ -56,6 +57,10 @@ public class target : MonoBehaviour
 
 	public void Die(GameObject target)
     {
+		// Hits after death call Die again; the death sequence runs only once.
+		if (death)
+			return;
+		death = true;
 
 		
 		anim.enabled = false;

@@ -26,10 +26,13 @@ public class turretrange : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider leaving clears the flag, tagged Player or not.
+    /// Only the player leaving clears the flag.
     /// </summary>
     private void OnTriggerExit(Collider col)
     {
-        inrange = false;
+        if (col.tag == "Player")
+        {
+            inrange = false;
+        }
     }
 }

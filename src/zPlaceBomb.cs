@@ -38,6 +38,8 @@ public class zPlaceBomb : MonoBehaviour {
 		gameObject.GetComponent <BoxCollider> ().enabled = false;
 		this.Dialogue.gameObject.SetActive (true);
 		this.Dialogue.text = " BOMB PLACED SUCCESSFULLY ! ";
+		// The hide still pending from Start is dropped, so the message stays its full 3 seconds.
+		StopAllCoroutines ();
 		StartCoroutine (Dialogueactivations ());
 	}
 

@@ -116,6 +116,15 @@ public class DialogueTests : EngineTest
         briefing.gameObject.SetActive(true);
         EngineHost.Run(0.5f);
         Assert.Equal(("Colonel", "Move out"), (manager.nameText.text, manager.dialogueText.text));
+
+        // A briefing that loads with the scene, ahead of its manager.
+        EngineHost.Reset();
+        root = Make("Level", null, false);
+        Ui<Dialoguetrigger>("Briefing").Dialogue = Lines("Colonel", "Hold");
+        manager = Manager();
+        root.SetActive(true);
+        EngineHost.Run(0.5f);
+        Assert.Equal("Hold", manager.dialogueText.text);
     }
 
     [Fact]
@@ -229,7 +238,9 @@ public class DialogueTests : EngineTest
         opening.oninstart = true;
         opening.gameObject.SetActive(true);
         EngineHost.Frame();
-        Assert.True(opening.NewDialogueStart.activeSelf && !opening.Firebtn.activeSelf);
+        Assert.True(opening.NewDialogueStart.activeSelf && !opening.Firebtn.activeSelf && Time.timeScale == 0f);
+        EngineHost.Run(5.1f);
+        Assert.True(!opening.NewDialogueStart.activeSelf && opening.Firebtn.activeSelf && Time.timeScale == 1f);
     }
 
     [Fact]

@@ -46,8 +46,8 @@ public class EnemyAttackTests : EngineTest
     {
         var guns = new (Type, float hit, float reload)[]
         {
-            (typeof(EnemyFiring), 0.4f, 2f), (typeof(FiringDrone), 0.2f, 1f), (typeof(MonsterFiring), 1f, 1f),
-            (typeof(MonsterFiringScript), 1f, 1f), (typeof(SoliderFirering), 1f, 3f), (typeof(MilitaryVehicle), 0.4f, 1f),
+            (typeof(EnemyFiring), 0.4f, 3f), (typeof(FiringDrone), 0.2f, 2f), (typeof(MonsterFiring), 1f, 2f),
+            (typeof(MonsterFiringScript), 1f, 2f), (typeof(SoliderFirering), 1f, 2f), (typeof(MilitaryVehicle), 0.4f, 2f),
         };
         foreach (var (kind, hit, reload) in guns)
         {
@@ -57,6 +57,7 @@ public class EnemyAttackTests : EngineTest
             DialogueTrigger.instance.tutcompleted = true;
             Gunscript.instance.playershoot = true;
             var gun = Gun(kind);
+            gun.reloadtime = 2f;
             ((Component)gun).gameObject.SetActive(true);
 
             Run(0.3f);

@@ -87,7 +87,7 @@ public class GunTests : EngineTest
     {
         PlayerPrefs.SetInt("ammo", 1);
         Level("Level", "m4a2anim");
-        gun.Firerate = 8f;
+        (gun.Firerate, gun.ammopack2) = (8f, 0);
         var comms = Root("Comms", 0f).AddComponent<RotateComunicationSystem>();
         Go();
         Assert.Equal("128", gun.ammopacktxt.text);
@@ -224,6 +224,13 @@ public class GunTests : EngineTest
         Assert.True(gun.Explodenow && blastZone.enabled && !hints[1].activeSelf);
         EngineHost.Run(0.5f);
         Assert.True(extinguisher == null);
+
+        var second = Root("Truck2", 6f, "Vehicle");
+        second.SetActive(true);
+        Aim(6f);
+        gun.DeserteagleFunction();
+        EngineHost.Run(0.1f);
+        Assert.True(second == null);
     }
 
     [Fact]
@@ -274,5 +281,12 @@ public class GunTests : EngineTest
         p.PistolFunction();
         EngineHost.Run(1.1f);
         Assert.Equal(("10/", "50"), (p.maxfiretxt.text, p.ammopacktxt.text));
+
+        p.ammopack = 0;
+        for (int i = 0; i < 10; i++) p.PistolFunction();
+        EngineHost.Frame();
+        p.FiringSound.Stop();
+        p.PistolFunction();
+        Assert.False(p.isreloading || p.FiringSound.isPlaying);
     }
 }

@@ -82,7 +82,7 @@ public class HackTests : EngineTest
             ball.transform.position = wall.transform.position;
             EngineHost.Frame();
             Assert.Equal(tries, hack.Reducethehealth);
-            Assert.Equal(tries + 1, PlayerPrefs.GetInt("Reducehealth"));
+            Assert.Equal(tries, PlayerPrefs.GetInt("Reducehealth"));
             Assert.False(ball.activeSelf || dead.Movebtn.interactable);
             if (tries == 0) break;
             EngineHost.Run(1f);

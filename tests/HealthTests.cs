@@ -122,6 +122,9 @@ public class HealthTests : EngineTest
         Assert.False(button.interactable);
     }
 
+    // Counts how often the fire's flames are switched on.
+    class Lit : MonoBehaviour { public int enables; void OnEnable() => enables++; }
+
     T Hazard<T>(float x) where T : Component
     {
         var go = Make(typeof(T).Name, level);
@@ -143,7 +146,10 @@ public class HealthTests : EngineTest
         Hazard<LaserImpact>(20f);
         var fire = Hazard<FireCOming>(30f);
         var flames = Make("Flames", fire.gameObject);
+        var lit = flames.AddComponent<Lit>();
         Hazard<DeadlyColliders>(40f);
+        var turret = Hazard<turretrange>(50f);
+        var shell = Make("Shell", level).AddComponent<BoxCollider>();
         level.SetActive(true);
         EngineHost.Frame();
 
@@ -164,6 +170,18 @@ public class HealthTests : EngineTest
         Assert.False(fire.GetComponent<BoxCollider>().enabled);
         EngineHost.Run(4f);
         Assert.True(flames.activeSelf);
+        // One cycle: off after 2 s, back on 4 s later, with no switching in between.
+        lit.enables = 0;
+        EngineHost.Run(6f);
+        Assert.Equal(1, lit.enables);
+
+        // Only the player leaving the turret's range clears it.
+        MoveTo(50f);
+        shell.transform.position = turret.transform.position;
+        MoveTo(50f);
+        shell.transform.position = Vector3.zero;
+        MoveTo(50f);
+        Assert.True(turret.inrange);
 
         MoveTo(40f);
         Assert.Equal(0f, Bar.Curvalue);

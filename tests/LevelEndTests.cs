@@ -102,12 +102,12 @@ public class LevelEndTests : EngineTest
     public void StarScriptsRateTheLevelAndUnlockTheNextZombieLevel()
     {
         var scripts = new (Type type, string key, int unlocks, (int combos, int heads, int stars)[] cases)[] {
-            (typeof(StarRatings), "CollectedStars", 2, new[] { (3, 2, 3), (0, 1, 2), (0, 0, 1) }),
-            (typeof(Starrating2), "CollectedStars2", 3, new[] { (3, 3, 3), (0, 2, 2), (1, 5, 1) }),
-            (typeof(Starrating3), "CollectedStars3", 4, new[] { (4, 4, 3), (3, 0, 2), (2, 9, 1) }),
-            (typeof(Starrating4), "CollectedStars4", 5, new[] { (10, 8, 3), (9, 0, 2), (5, 9, 1) }),
-            (typeof(Starrate5), "CollectedStars5", 6, new[] { (9, 7, 3), (8, 0, 2), (4, 9, 1) }),
-            (typeof(Star6), "CollectedStars6", 0, new[] { (0, 0, 3), (0, 2, 1), (2, 0, 1) }) };
+            (typeof(StarRatings), "CollectedStars", 2, new[] { (3, 0, 3), (0, 1, 2), (0, 0, 1) }),
+            (typeof(Starrating2), "CollectedStars2", 3, new[] { (3, 3, 3), (2, 0, 2), (1, 5, 1) }),
+            (typeof(Starrating3), "CollectedStars3", 4, new[] { (3, 4, 3), (3, 0, 2), (0, 2, 1) }),
+            (typeof(Starrating4), "CollectedStars4", 5, new[] { (8, 8, 3), (9, 0, 2), (5, 9, 1) }),
+            (typeof(Starrate5), "CollectedStars5", 6, new[] { (7, 7, 3), (8, 0, 2), (4, 9, 1) }),
+            (typeof(Star6), "CollectedStars6", 0, new[] { (0, 0, 0), (1, 0, 1), (0, 2, 2), (4, 3, 3) }) };
         foreach (var (type, key, unlocks, cases) in scripts)
         {
             EngineHost.Reset();
@@ -259,5 +259,6 @@ public class LevelEndTests : EngineTest
         Assert.Equal(0.55f, Time.timeScale, 3);
         EngineHost.Run(1f);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
     }
 }

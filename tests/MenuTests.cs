@@ -64,6 +64,14 @@ public class MenuTests : EngineTest
         menu.zombieLevelMenubtn();
         Assert.True(menu.ZombieLvlMenu.activeSelf);
         Assert.False(menu.Homemenu.activeSelf);
+
+        PlayerPrefs.SetInt("DialogueAppear", 1);
+        foreach (var press in new System.Action[] { menu.WeaponsMenubtn, menu.ItemsMenubtn, menu.Rewardmenufunction, menu.Camapaign })
+        {
+            menu.zombieLevelMenubtn();
+            press();
+            Assert.False(menu.ZombieLvlMenu.activeSelf);
+        }
     }
 
     [Fact]

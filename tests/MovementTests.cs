@@ -56,7 +56,7 @@ public class MovementTests : EngineTest
         Assert.True(stop.anim.GetBool("fire"));
         Assert.Equal(3, soldier.distance);
         EngineHost.Frame();
-        Assert.True(anim.GetBool("idle") && !agent.isStopped);
+        Assert.True(anim.GetBool("idle") && agent.isStopped);
 
         target.health = 0f;
         EngineHost.Frame();

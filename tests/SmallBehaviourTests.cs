@@ -31,11 +31,11 @@ public class SmallBehaviourTests : EngineTest
         straight.target = target;
         var curved = Emitter<particleAttractorSpherical>(root, new Vector3(10f, 0f, 0f));
         curved.target = target;
-        // Two particles, the second emitted where the first should head.
+        // Two particles in room for three, the second emitted where the first should head.
         var chain = Emitter<particleAttractorSelf>(root, new Vector3(10f, 0f, 0f));
         var chainSystem = chain.GetComponent<ParticleSystem>();
         var main = chainSystem.main;
-        main.maxParticles = 2;
+        main.maxParticles = 3;
         chain.transform.position = new Vector3(0f, 10f, 0f);
         chainSystem.Emit(1);
         root.SetActive(true);
