@@ -46,10 +46,10 @@ public class EnergyTimer : MonoBehaviour
 
             // Dividing ticks by TicksPerMillisecond gives milliseconds, so minutestowait 5000
             // means a five-second wait.
-            ulong m_Minutes = difference / TimeSpan.TicksPerMillisecond;
+            ulong elapsedMs = difference / TimeSpan.TicksPerMillisecond;
 
             // Example: 2000 ms elapsed leaves (5000 - 2000) / 1000 = 3 s, printed as 00m03s.
-            float seconds = (minutestowait - (float)m_Minutes) / 1000;
+            float seconds = (minutestowait - (float)elapsedMs) / 1000;
 
             string Print = string.Empty;
             Print += ((int)seconds / 60).ToString("00") + "m";
@@ -72,9 +72,9 @@ public class EnergyTimer : MonoBehaviour
         {
             // Uses the in-memory LastTime, which Start reads back from "LastTimer".
             ulong diff = ((ulong)DateTime.Now.Ticks - LastTime);
-            ulong m = diff / TimeSpan.TicksPerMillisecond;
+            ulong elapsedMs = diff / TimeSpan.TicksPerMillisecond;
 
-            secondsleft = (minutestowait - (float)m) / 1000;
+            secondsleft = (minutestowait - (float)elapsedMs) / 1000;
 
             if (secondsleft < 0)
             {

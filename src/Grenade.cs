@@ -43,7 +43,7 @@ public class Grenade : UnityEngine.MonoBehaviour
     public void Explode()
     {
         //show effect
-        GameObject Explosion = Instantiate(Explosioneffect, transform.position, transform.rotation);
+        GameObject effect = Instantiate(Explosioneffect, transform.position, transform.rotation);
 
         //get nearby objects
         Collider[] collidersToDestroy = Physics.OverlapSphere(transform.position, radius);
@@ -60,7 +60,7 @@ public class Grenade : UnityEngine.MonoBehaviour
 
         }
         // The effect is destroyed on a timer and is not parented, so it outlives the grenade.
-        Destroy(Explosion, 4f);
+        Destroy(effect, 4f);
 
         Destroy(gameObject);
     }

@@ -40,8 +40,8 @@ public class GrenadeRange : MonoBehaviour
             col.gameObject.GetComponent<Solidertarget>().Takedamage(60f, col.gameObject);
             if(col.gameObject.GetComponent<Solidertarget>().health <=0f){
                     // The object three levels above the collider is destroyed, not just the body.
-                    GameObject grandparent = col.gameObject.transform.parent.gameObject.transform.parent.transform.parent.gameObject;
-                    Destroy(grandparent, 3.3f);
+                    GameObject greatGrandparent = col.gameObject.transform.parent.gameObject.transform.parent.transform.parent.gameObject;
+                    Destroy(greatGrandparent, 3.3f);
                     if(col.gameObject == null){
                         Destroy(col.transform.parent.gameObject);                
                     }

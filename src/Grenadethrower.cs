@@ -37,8 +37,8 @@ public class Grenadethrower : UnityEngine.MonoBehaviour {
     }
 
     public void ThrowBomb() {
-        GameObject prefab = UnityEngine.Object.Instantiate(Grenadeprefab, transform.position, transform.rotation);
-        UnityEngine.Rigidbody rb = prefab.GetComponent<UnityEngine.Rigidbody>();
+        GameObject grenade = UnityEngine.Object.Instantiate(Grenadeprefab, transform.position, transform.rotation);
+        UnityEngine.Rigidbody rb = grenade.GetComponent<UnityEngine.Rigidbody>();
         // An impulse gives the grenade its full speed at once, along this object's forward
         // direction.
         rb.AddForce(transform.forward * throwforce, UnityEngine.ForceMode.Impulse);

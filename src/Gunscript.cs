@@ -400,7 +400,7 @@ public class Gunscript : MonoBehaviour
 			Solidertarget solider = hit.collider.transform.root.GetComponent<Solidertarget>();
 
             Dronetarget drone = hit.transform.GetComponent<Dronetarget>();
-            tankdamage taken = hit.transform.GetComponent<tankdamage>();
+            tankdamage tank = hit.transform.GetComponent<tankdamage>();
 
 
 			DestroyBox destroybox = hit.transform.GetComponent<DestroyBox>();
@@ -438,13 +438,13 @@ public class Gunscript : MonoBehaviour
             // Vehicles with tankdamage take damage only from the sniper.
             if (Sniper.activeInHierarchy == true)
             {
-                if (taken != null)
+                if (tank != null)
                 {
-                    taken.Takedamage(10f, taken.gameObject);
+                    tank.Takedamage(10f, tank.gameObject);
                 }
-                if (taken != null)
+                if (tank != null)
                 {
-                    if (taken.health > 0 && taken.health <= 5)
+                    if (tank.health > 0 && tank.health <= 5)
                     {
                         Shopmanager.instance.Combokills += 1;
                     }

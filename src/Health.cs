@@ -27,8 +27,8 @@ public class Health : MonoBehaviour
 
     public Animator DeadAnim;
     public GameObject DamagePoint;
-    bool OneTime;
-    bool twoTime;
+    bool firstBandShown;
+    bool secondBandShown;
     void Awake()
     {
         if (instance == null)
@@ -46,28 +46,28 @@ public class Health : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-        // Each of the two damage indicator bands shows once (tracked by OneTime and twoTime); a
-        // value between 80 and 90 falls in the first band only.
+        // Each of the two damage indicator bands shows once (tracked by firstBandShown and
+        // secondBandShown); a value between 80 and 90 falls in the first band only.
         if(Playerhealthbar.Curvalue <= 90 && Playerhealthbar.Curvalue >= 80)
         {
-            if (OneTime == false)
+            if (firstBandShown == false)
             {
                 DamagePoint.SetActive(true);
                 DamagePoint.transform.GetChild(0).gameObject.SetActive(true);
                 DamagePoint.transform.GetChild(1).gameObject.SetActive(false);
                 StartCoroutine(StopDamage());
-                OneTime = true;
+                firstBandShown = true;
             }
         }
         if (Playerhealthbar.Curvalue < 80 && Playerhealthbar.Curvalue >= 60)
         {
-            if (twoTime == false)
+            if (secondBandShown == false)
             {
                 StartCoroutine(StopDamage());
                 DamagePoint.SetActive(true);
                 DamagePoint.transform.GetChild(0).gameObject.SetActive(true);
                 DamagePoint.transform.GetChild(1).gameObject.SetActive(true);
-                twoTime = true;
+                secondBandShown = true;
             }
         }
         // At 30 or below the indicators are replaced by the low-health image.

@@ -9,7 +9,7 @@ public class InformSoldier : MonoBehaviour
     public GameObject Signaletext;
     public int EnemiesLeft;
     public GameObject ObjectiveUpdate;
-    private bool Checksignals;
+    private bool objectiveShown;
     private GameObject[] enemies;
     void Start()
     {
@@ -23,7 +23,7 @@ public class InformSoldier : MonoBehaviour
 
         EnemiesLeft = enemies.Length;
 
-        if (EnemiesLeft == 1 && !Checksignals)
+        if (EnemiesLeft == 1 && !objectiveShown)
         {
             ObjectiveUpdate.SetActive(true);
             StartCoroutine(Setfalse());
@@ -35,7 +35,7 @@ public class InformSoldier : MonoBehaviour
     {       
         yield return new WaitForSeconds(4f);
         ObjectiveUpdate.SetActive(false);
-        Checksignals = true;
+        objectiveShown = true;
     }
 
     private void OnTriggerEnter(Collider other)

@@ -10,7 +10,7 @@ public class SWF : MonoBehaviour {
 	public GameObject SecondaryWeapons;
 	public Text Totalcash;
 	public int Totalmoney;
-	private int GettingValue;
+	private int pendingCash;
 	public int CurrentValue;
 	public AudioSource EquipAudio;
 	public AudioSource BuyAudio;
@@ -50,8 +50,8 @@ public class SWF : MonoBehaviour {
 	/// </summary>
 	public void TotalCash(){
 		Totalmoney = PlayerPrefs.GetInt ("ShopMoney",0);
-		GettingValue = PlayerPrefs.GetInt ("TotalCash");
-		CurrentValue = Totalmoney + GettingValue;
+		pendingCash = PlayerPrefs.GetInt ("TotalCash");
+		CurrentValue = Totalmoney + pendingCash;
 		Totalcash.text = CurrentValue.ToString ();
 		PlayerPrefs.SetInt ("ShopMoney", CurrentValue);
 		PlayerPrefs.SetInt ("TotalCash", 0);

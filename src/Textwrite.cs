@@ -27,9 +27,9 @@ public class Textwrite : MonoBehaviour
 			StartCoroutine(TypeSentence2("these Robots are making there base everywhere . We need to Find and kill them !"));
 			StartCoroutine(TypeSentence3("We Have Already Lost Many Soldiers . Since these Robots have convert them to devil ! "));
 
-			StartCoroutine(TypeSentence5("We need to save the world from their darkness as soon as possible in which we need your help ! "));
+			StartCoroutine(TypeSentence4("We need to save the world from their darkness as soon as possible in which we need your help ! "));
 
-			StartCoroutine(TypeSentence6("Thank You Captain ! "));
+			StartCoroutine(TypeSentence5("Thank You Captain ! "));
 			StartCoroutine(StoryFinished());
 		}
     }
@@ -88,7 +88,7 @@ public class Textwrite : MonoBehaviour
 
 	}
 
-	IEnumerator TypeSentence5(string sentence)
+	IEnumerator TypeSentence4(string sentence)
 	{
 		yield return new WaitForSeconds(17f);
 		command.gameObject.SetActive(false);
@@ -104,7 +104,7 @@ public class Textwrite : MonoBehaviour
 		}
 	}
 
-	IEnumerator TypeSentence6(string sentence)
+	IEnumerator TypeSentence5(string sentence)
 	{
 		yield return new WaitForSeconds(24f);
 		Dialogue5.Play();

@@ -9,7 +9,7 @@ public class Timer : MonoBehaviour
 	public static Timer instance;
 	public bool CheckShootingAlly=false;
 	private float starttimme;
-	private bool Checktime;
+	private bool clockStopped;
 	public Text Timertxt;
 	public GameObject Missionfailed;
 
@@ -37,7 +37,7 @@ public class Timer : MonoBehaviour
     {
 		// Re-enables player shooting every frame; Gunscript.instance must exist.
 		Gunscript.instance.playershoot = true;
-		if (Checktime == false)
+		if (clockStopped == false)
 		{
 			float t = Time.time - starttimme;
 			string minutes = ((int)t / TimeTocompleteMission).ToString();
@@ -53,11 +53,11 @@ public class Timer : MonoBehaviour
 		GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
 		if (enemy.Length == 0)
 		{
-			Checktime = true;
+			clockStopped = true;
 		}
 		if(CheckShootingAlly)  // if player accidentaly shoots ally 
         {
-			Checktime = true;
+			clockStopped = true;
 			Timertxt.text = "0.0";
 			Missionfailed.SetActive(true);
 		}
@@ -70,9 +70,9 @@ public class Timer : MonoBehaviour
 	IEnumerator MissionTimer()
     {
 		yield return new WaitForSeconds(TimeTocompleteMission);
-		if (Checktime || !enabled)
+		if (clockStopped || !enabled)
 			yield break;
-		Checktime = true;
+		clockStopped = true;
 		Timertxt.text = "0.0";
 
 		Missionfailed.SetActive(true);

@@ -10,7 +10,7 @@ public class VehicleDamage : MonoBehaviour
     public Stat vehiclehealth;
     public GameObject Smoke;
     Animator anim;
-    bool damage;
+    bool destroyed;
     void Awake()
     {
         if (instance==null)
@@ -28,9 +28,9 @@ public class VehicleDamage : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The damage flag makes this branch run only once, on the first frame health is zero or
+        // The destroyed flag makes this branch run only once, on the first frame health is zero or
         // below.
-        if (vehiclehealth.Curvalue <= 0 && !damage)
+        if (vehiclehealth.Curvalue <= 0 && !destroyed)
         {
             gameObject.GetComponent<BoxCollider>().enabled = true;
             anim.SetBool("boom", true);
@@ -38,7 +38,7 @@ public class VehicleDamage : MonoBehaviour
             gameObject.GetComponentInChildren<VehicleLook>().enabled = false;
             Smoke.SetActive(true);
             StartCoroutine(Changetag());
-            damage = true;
+            destroyed = true;
         }
     }
 

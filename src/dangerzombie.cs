@@ -18,23 +18,23 @@ public class dangerzombie : MonoBehaviour
 	{
 		if (!this.Stopmove)
 		{
-			Vector3 vector = this.player.position - base.transform.position;
+			Vector3 direction = this.player.position - base.transform.position;
 			if (Vector3.Distance(this.player.position, base.transform.position) < (float)this.distance && !this.isDead)
 			{
 				// Flattened so the zombie stays upright when the player is higher or lower.
-				vector.y = 0f;
+				direction.y = 0f;
 				// Each frame closes a tenth of the remaining angle.
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(vector), 0.1f);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(direction), 0.1f);
 				this.anim.SetBool("idle", false);
 				// Past 5 units this and the next block both run: 0.02 per frame plus scream.
-				if (vector.magnitude > 5f)
+				if (direction.magnitude > 5f)
 				{
 					base.transform.Translate(0f, 0f, 0.01f);
 					this.anim.SetBool("scream", true);
 					this.anim.SetBool(this.TypeofMove, true);
 					this.anim.SetBool(this.TypeofAttack, false);
 				}
-				if (vector.magnitude > 1f)
+				if (direction.magnitude > 1f)
 				{
 					base.transform.Translate(0f, 0f, 0.01f);
 					this.anim.SetBool(this.TypeofMove, true);

@@ -7,7 +7,7 @@ public class guimanager : MonoBehaviour {
     public GameObject pausepanel;
     public GameObject Winpanel;
     public UnityEngine.AudioSource UISound;
-    bool maketime;
+    bool paused;
 
     void Start() {
         if(instance==null) {
@@ -20,17 +20,17 @@ public class guimanager : MonoBehaviour {
     public void pause() {    
         UI.SetActive(false);
         pausepanel.SetActive(true);
-        maketime = true;           
+        paused = true;           
         stoptime = true;
         UISound.Play();
     }
 
     /// <summary>
-    /// timeScale is written every frame from maketime. Other scripts that change timeScale are
+    /// timeScale is written every frame from paused. Other scripts that change timeScale are
     /// overridden while this object is active.
     /// </summary>
     void Update() {
-        if(maketime) {
+        if(paused) {
             UnityEngine.Time.timeScale = 0;
         }
         else {
@@ -42,7 +42,7 @@ public class guimanager : MonoBehaviour {
         UI.SetActive(true);
         pausepanel.SetActive(false);
         stoptime = false;       
-        maketime = false;
+        paused = false;
         UISound.Play();
     }
 
@@ -51,9 +51,9 @@ public class guimanager : MonoBehaviour {
         // The interstitial is shown before the shop menu scene is loaded.
         AdmobInterstitalads.instance.showInterstitialAd();
         UnityEngine.Application.LoadLevel("Shopmenu");
-        // Clearing maketime after the scene load is requested means timeScale goes back to 1 if
+        // Clearing paused after the scene load is requested means timeScale goes back to 1 if
         // this object is still updating.
-        maketime = false;
+        paused = false;
     }
     #endregion
 
