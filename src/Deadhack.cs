@@ -27,7 +27,6 @@ public class Deadhack : MonoBehaviour
 		this.Movebtn.interactable = true;
 		this.ball.gameObject.SetActive(true);
 		this.ball.localPosition = new Vector3(-293f, -5.79f, 0f);
-		yield break;
 	}
 
 	public RectTransform ball;

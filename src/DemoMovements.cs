@@ -9,7 +9,6 @@ public class DemoMovements : MonoBehaviour
     void Start()
     {
         target = GameObject.FindWithTag("Player").transform;
-        Transform myTransform = this.transform;
     }
     void Update()
     {

@@ -13,7 +13,7 @@ public class DestroyBox : MonoBehaviour
         health -= amount;
         if (health <= 0f)
         {
-            GameObject clone = Instantiate(Explosion, transform.position, transform.rotation) as GameObject;
+            Instantiate(Explosion, transform.position, transform.rotation);
             explodeSounds.Play();
             // Destroys the parent, so this sits on a child.
             Destroy(transform.parent.gameObject, .05f);

@@ -28,12 +28,7 @@ public class DroneTrigger : MonoBehaviour
             {
                 Drone.SetActive(true);
                 
-                bool o = false;
-                if (!o)
-                {
-                    audionow.Play();
-                    o = true;
-                }
+                audionow.Play();
              
                 // The component disables itself afterwards, so the drone is activated only once.
                 gameObject.GetComponent<DroneTrigger>().enabled = false;

@@ -49,7 +49,7 @@ public class EnergyTimer : MonoBehaviour
             ulong elapsedMs = difference / TimeSpan.TicksPerMillisecond;
 
             // Example: 2000 ms elapsed leaves (5000 - 2000) / 1000 = 3 s, printed as 00m03s.
-            float seconds = (minutestowait - (float)elapsedMs) / 1000;
+            float seconds = (minutestowait - elapsedMs) / 1000;
 
             string Print = string.Empty;
             Print += ((int)seconds / 60).ToString("00") + "m";
@@ -74,7 +74,7 @@ public class EnergyTimer : MonoBehaviour
             ulong diff = ((ulong)DateTime.Now.Ticks - LastTime);
             ulong elapsedMs = diff / TimeSpan.TicksPerMillisecond;
 
-            secondsleft = (minutestowait - (float)elapsedMs) / 1000;
+            secondsleft = (minutestowait - elapsedMs) / 1000;
 
             if (secondsleft < 0)
             {

@@ -40,7 +40,7 @@ public class GrenadeRange : MonoBehaviour
             col.gameObject.GetComponent<Solidertarget>().Takedamage(60f, col.gameObject);
             if(col.gameObject.GetComponent<Solidertarget>().health <=0f){
                     // The object three levels above the collider is destroyed, not just the body.
-                    GameObject greatGrandparent = col.gameObject.transform.parent.gameObject.transform.parent.transform.parent.gameObject;
+                    GameObject greatGrandparent = col.transform.parent.parent.parent.gameObject;
                     Destroy(greatGrandparent, 3.3f);
                     if(col.gameObject == null){
                         Destroy(col.transform.parent.gameObject);                

@@ -117,8 +117,8 @@ public class Gunscript : MonoBehaviour
         // frame without extra calls.
         ammopacktxt.text = ammopack.ToString();
         ammopack2txt.text = ammopack2.ToString();
-        maxfiretxt.text = currentammo.ToString() + ("/").ToString();
-        maxfire2txt.text = currentammo.ToString() + ("/").ToString();
+        maxfiretxt.text = currentammo.ToString() + "/";
+        maxfire2txt.text = currentammo.ToString() + "/";
         // An empty reserve stops held fire and blocks the tap weapons by clearing simplegunshoot
         // until the next successful Shoot sets it again. The second reserve counts only while S4
         // or QuasarGun, the weapons that draw on it, is out.
@@ -126,14 +126,14 @@ public class Gunscript : MonoBehaviour
         {
             shootnow = false;
             ammopacktxt.text = "0";
-            maxfiretxt.text = ("0/").ToString();
+            maxfiretxt.text = "0/";
             simplegunshoot = false;
         }
         if (ammopack2 <= 0 && (S4.gameObject.activeInHierarchy || QuasarGun.gameObject.activeInHierarchy))
         {
             shootnow = false;
             ammopack2txt.text = "0";
-            maxfire2txt.text = ("0/").ToString();
+            maxfire2txt.text = "0/";
             simplegunshoot = false;
         }
 
@@ -533,7 +533,7 @@ public class Gunscript : MonoBehaviour
 			{
                 hit.rigidbody.AddForce(-hit.normal * impactforce * 2f);
             }
-            if (hit.collider.gameObject.name != ("Player").ToString())
+            if (hit.collider.gameObject.name != "Player")
             {
                 // Zombie hits get blood effects, so the generic impact effect is skipped for them.
                 if (hit.collider.gameObject.tag != "ZombieBody" && hit.collider.gameObject.tag != "ZombieHead")
@@ -617,7 +617,7 @@ public class Gunscript : MonoBehaviour
 			if (hit.collider.gameObject.tag == "extinguisher")
 			{
 				TimeManager.instance.DoSlowMotion();
-				GameObject Explosion = Instantiate(Boom, this.transform.position,this.transform.rotation);
+				Instantiate(Boom, this.transform.position,this.transform.rotation);
 				Explodenow = true;
 				GameObject ExplosionClone = Instantiate(Explosioninslowmotion,hit.collider.gameObject.transform.position,Quaternion.identity);
                 hit.collider.gameObject.GetComponentInChildren<CapsuleCollider>().enabled = true;

@@ -13,9 +13,7 @@ public class HelicopterManager : MonoBehaviour
 	
     void Update ()
     {
-        GameObject[] enemies;
-        enemies = GameObject.FindGameObjectsWithTag("Enemy");
-        EnemiesLeft = enemies.Length;
+        EnemiesLeft = GameObject.FindGameObjectsWithTag("Enemy").Length;
 
         if (EnemiesLeft <= 5 && EnemiesLeft>3)
         {

@@ -17,11 +17,8 @@ public class HologramFunctinality : MonoBehaviour
 	void Update ()
     {
 		
-        Vector3 Posotion = player.position - transform.position;
-
         if (Vector3.Distance(player.position,transform.position)<distance && !OnceActivation)
         {
-            Posotion.y = 0;
             SMR.enabled = true;
             if(!Playingsound)
             {

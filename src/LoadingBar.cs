@@ -65,12 +65,10 @@ public class LoadingBar : MonoBehaviour
             // does not depend on i, so it repeats the same move once per button.
             if (PlayerPrefs.GetInt("LevelReached") >1&& PlayerPrefs.GetInt("LevelReached")<=6)
             {
-                int GetPrefLevel2 = PlayerPrefs.GetInt("LevelReached");
                 halo.gameObject.transform.position = levelsbtn[PlayerPrefs.GetInt("LevelReached")-1].transform.position;
             }
             else if (PlayerPrefs.GetInt("LevelReached") >= 7)
             {
-                int GetPrefLevel3 = PlayerPrefs.GetInt("LevelReached");
                 halo2.gameObject.transform.position = levelsbtn[System.Math.Min(PlayerPrefs.GetInt("LevelReached"), levelsbtn.Length) - 1].transform.position;
                 halo.gameObject.SetActive(false);
                 halo2.SetActive(true);

@@ -27,11 +27,11 @@ public class MPname : MonoBehaviour
         {
             // Copies the player's position exactly, with no offset, so the tag sits at the
             // player's pivot.
-            gameObject.transform.position = new Vector3(FirstPlayer.transform.position.x,FirstPlayer.transform.position.y,FirstPlayer.transform.position.z);
+            gameObject.transform.position = FirstPlayer.transform.position;
         }
         else
         {
-            gameObject.transform.position = new Vector3(SecondPlayer.transform.position.x,SecondPlayer.transform.position.y,SecondPlayer.transform.position.z);
+            gameObject.transform.position = SecondPlayer.transform.position;
 
         }
         // Looks along the camera-to-tag direction, so the front of a UI tag faces away from the

@@ -90,7 +90,7 @@ public class MonsterFiring : MonoBehaviour
             // not used here.
             if (hit.transform.name == "Player")
             {
-                Health.instance.Playerhealthbar.Curvalue -= (float)1;
+                Health.instance.Playerhealthbar.Curvalue -= 1f;
             }
             if (hit.rigidbody != null)
             {

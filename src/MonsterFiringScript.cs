@@ -97,7 +97,7 @@ public class MonsterFiringScript : MonoBehaviour
             // damage field is unused.
             if (hit.transform.name == "Player")
             {
-                Health.instance.Playerhealthbar.Curvalue -= (float)1;
+                Health.instance.Playerhealthbar.Curvalue -= 1f;
             }
             if (hit.rigidbody != null)
             {

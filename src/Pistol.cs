@@ -101,7 +101,7 @@ public class Pistol : MonoBehaviour
     {
 
         ammopacktxt.text = ammopack.ToString();
-        maxfiretxt.text = currentammo +  "/".ToString();
+        maxfiretxt.text = currentammo + "/";
       
 
         if (ammopack <= 0)

@@ -30,7 +30,7 @@ public class Removepoison : MonoBehaviour {
         Hand.SetActive(false);
         Text.SetActive(true);
         // Text must carry a UI Text component, or GetComponent returns null here.
-        Text.gameObject.GetComponent<Text>().text = "I hope poison removed now !";
+        Text.GetComponent<Text>().text = "I hope poison removed now !";
         Sound3.Play();
         // Turning off the trigger keeps Hand from appearing again once the poison is cleared.
         gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -170,7 +170,7 @@ public class Shopmanager : MonoBehaviour
         WinPanel.SetActive(true);
         // Assumes the win panel's parent has at least three children; the third is hidden once the
         // level is won.
-        WinPanel.transform.parent.gameObject.transform.GetChild(2).gameObject.SetActive(false);
+        WinPanel.transform.parent.GetChild(2).gameObject.SetActive(false);
         LevelCompleted = true;
 
         // Headshot tiers: 1-3 gives 700, 4-5 gives 1000, 6-8 gives 1200, 9-12 gives 1400, 13-18

@@ -36,7 +36,7 @@ public class Solidertarget : MonoBehaviour
 			// hidden.
 			if(!theEnemy.name.Contains("Player"))
 			Die(theEnemy);
-			Enemyhealthbar.gameObject.transform.parent.gameObject.SetActive(false);
+			Enemyhealthbar.transform.parent.gameObject.SetActive(false);
 		}
 	}
 

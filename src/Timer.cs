@@ -40,7 +40,6 @@ public class Timer : MonoBehaviour
 		if (clockStopped == false)
 		{
 			float t = Time.time - starttimme;
-			string minutes = ((int)t / TimeTocompleteMission).ToString();
 			// Shows the seconds wrapped by the limit; for example, 12.345 s reads "12.35".
 			string seconds = (t % TimeTocompleteMission).ToString("f2");
 

@@ -19,7 +19,7 @@ public class dangerzombie : MonoBehaviour
 		if (!this.Stopmove)
 		{
 			Vector3 direction = this.player.position - base.transform.position;
-			if (Vector3.Distance(this.player.position, base.transform.position) < (float)this.distance && !this.isDead)
+			if (Vector3.Distance(this.player.position, base.transform.position) < this.distance && !this.isDead)
 			{
 				// Flattened so the zombie stays upright when the player is higher or lower.
 				direction.y = 0f;
