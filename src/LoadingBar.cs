@@ -169,9 +169,9 @@ public class LoadingBar : MonoBehaviour
             startButton.interactable = true;
             PlayerPrefs.SetInt("startmission", 0);
         }
-        // Unlimited energy stores 100000 as the energy, which keeps the check at line 146 true
-        // from then on. The CurrentPower <= 10 guard makes this block run once, until line 148
-        // sets CurrentPower back to 10 on a later frame.
+        // Unlimited energy stores 100000 as the energy, which keeps the check above true from
+        // then on. The CurrentPower <= 10 guard makes this block run once, until that check sets
+        // CurrentPower back to 10 on a later frame.
         if(PlayerPrefs.GetInt("UnlimitedEnergy") == 1 && CurrentPower <= 10)
         {
             CurrentPower = 100000;
